@@ -18,8 +18,8 @@ public class LevelComplete : MonoBehaviour {
 		coinsTxt.text = PlayerPrefs.GetInt(GameData.totalMoney).ToString();
           PlayerPrefs.SetInt(GameData.levelkill+PlayerPrefs.GetInt(GameData.selectedLevel) , GameManager.killCount);
           PlayerPrefs.SetInt(GameData.levelscore + PlayerPrefs.GetInt(GameData.selectedLevel), LevelManager._instance.levelScore);
-          // Adds the new coin balance, not only this level's score, to the running total score.
-          PlayerPrefs.SetInt(GameData.totalScore,(PlayerPrefs.GetInt(GameData.totalScore) + PlayerPrefs.GetInt(GameData.totalMoney)));
+          // Adds this level's score to the running total score.
+          PlayerPrefs.SetInt(GameData.totalScore,(PlayerPrefs.GetInt(GameData.totalScore) + levelScore));
 	}
 
     

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LevelManager : MonoBehaviour {
+	public static LevelManager _instance;
+	public int levelScore;
+
+	void Start () {
+		_instance = this;
+	}
+}
